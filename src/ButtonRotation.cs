@@ -1,0 +1,21 @@
+using UnityEngine;
+
+
+public class ButtonRotation : MonoBehaviour {
+	public float rotationValue = -20f;
+	public float time = 0.5f;
+	// Use this for initialization
+	void Start () {
+		// Starts at the mirror angle so the ping-pong swings evenly between -rotationValue and
+		// rotationValue.
+		float v = rotationValue * -1f;
+		gameObject.transform.Rotate (new Vector3 (0, 0, v));
+		iTween.RotateTo(gameObject,iTween.Hash("z",rotationValue,"time",time,"looptype",iTween.LoopType.pingPong,"easetype",iTween.EaseType.linear));
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
