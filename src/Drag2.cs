@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class Drag2 : MonoBehaviour
 {
-    protected Vector3 screenPoint;
-    protected Vector3 offset;
+    private Vector3 screenPoint;
+    private Vector3 offset;
 
     protected virtual void OnMouseDown()
     {
