@@ -100,7 +100,8 @@ public static class Program
                     return;
                 }
                 Input.heldKey = key;
-                Engine.Frame();
+                for (int i = 0; i < Math.Max(1, Math.Round((numbers.Count > 0 ? numbers[0] : 0) / Engine.step)) && !Engine.quit; i++)
+                    Engine.Frame();
                 Input.heldKey = KeyCode.None;
                 return;
             case "show":

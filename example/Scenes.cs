@@ -86,7 +86,7 @@ public static class Scenes
         Hidden(Make("AlmondSet", 0, 0, bowl), "Almond");
         Hidden(Make("DotSet", 0, 0, bowl), "Dot", Sprite);
         Make("Mixer", -9, -1, null, Sprite, Collider);
-        Make("Mixer2", 9, -1, null, Collider);
+        Make("Mixer2", 9, -1, null, Sprite, Collider);
         Make("ColorBotle", 9, 1.5f, null, Sprite, Collider);
         Make("Hint", -9, 0, null);
         Make("NextBtn", 9, -2.5f, null);

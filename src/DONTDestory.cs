@@ -11,8 +11,8 @@ public class DONTDestory : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// While this object exists, Escape returns to scene 0 from any scene.
-		if(Input.GetKey(KeyCode.Escape)){
+		// While this object exists, a press of Escape returns to scene 0 from any scene.
+		if(Input.GetKeyDown(KeyCode.Escape)){
 			UnityEngine.SceneManagement.SceneManager.LoadScene(0);
 		}
 	}

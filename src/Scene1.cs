@@ -36,8 +36,9 @@ public class Scene1 : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		// On Android the back button arrives as Escape.
-		if (Input.GetKey(KeyCode.Escape))
+		// On Android the back button arrives as Escape; only a new press quits, not one held
+		// from the scene before.
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			Application.Quit();
 		}

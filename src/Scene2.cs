@@ -512,7 +512,7 @@ public class Scene2 : MonoBehaviour
 
     void PathComplete()
     {
-        GameObject.Find("Mixer").GetComponent<tk2dSprite>().SetSprite("mixer-after");
+        GameObject.Find("Mixer2").GetComponent<tk2dSprite>().SetSprite("mixer-after");
 
         GameObject.Find("Mixer2").transform.DOMoveX(12.68f, 0.5f).SetEase(Ease.OutBack);
         GameObject.Find("Bowl").transform.DOMoveX(2.87f, 0.5f).SetEase(Ease.OutBack).SetDelay(2);

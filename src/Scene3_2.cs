@@ -42,6 +42,10 @@ public class Scene3_2 : MonoBehaviour
         // Opening a dialog resets paging to its first page; the other dialog is moved off screen
         // first.
         btnValue = 1;
+        for (int i = 0; i < flavourSet.Length; i++)
+        {
+            flavourSet[i].SetActive(i == 0);
+        }
 
         GameObject.Find("Dailouge2").transform.DOLocalMoveX(-10, 0.1f, false).SetEase(Ease.OutBounce);
 
@@ -131,6 +135,10 @@ public class Scene3_2 : MonoBehaviour
     void TopBtnCall()
     {
         btnValue = 1;
+        for (int i = 0; i < flavourSet2.Length; i++)
+        {
+            flavourSet2[i].SetActive(i == 0);
+        }
 
         GameObject.Find("Dailouge1").transform.DOLocalMoveX(-10, 1f, false).SetDelay(0.1f).SetEase(Ease.InExpo);
 

@@ -90,11 +90,29 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition;
-        public static KeyCode heldKey;
+        private static KeyCode held;
+        private static int pressedAt;
+
+        // A key set here counts as pressed in the next frame, and held until it is set back.
+        public static KeyCode heldKey
+        {
+            get { return held; }
+            set
+            {
+                if (value != held)
+                    pressedAt = Engine.frame + 1;
+                held = value;
+            }
+        }
 
         public static bool GetKey(KeyCode key)
         {
             return key == heldKey;
+        }
+
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return key == heldKey && Engine.frame == pressedAt;
         }
     }
 

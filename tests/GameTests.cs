@@ -159,6 +159,10 @@ public class GameTests
         Assert.True(Plays("MainBgSound"));
         Play("key Escape");
         Assert.Equal(0, Scene());
+        string printed = Play("send Play", "wait 2.1", "key Escape 0.5");
+        Assert.Equal(0, Scene());
+        Assert.Single(printed.Split('\n'), line => line.StartsWith("Scene 0 loaded"));
+        Assert.False(Engine.quit);
         Assert.Empty(Engine.Errors);
     }
 
