@@ -53,8 +53,7 @@ public static class Program
                     Console.WriteLine("wait takes a number of seconds");
                     return;
                 }
-                for (int i = 0; i < Math.Round(numbers[0] / Engine.step) && !Engine.quit; i++)
-                    Engine.Frame();
+                Wait(numbers[0]);
                 return;
             case "send":
                 Camera.main.gameObject.SendMessage(name, numbers.Count > 0 ? (object)(int)numbers[0] : null);
@@ -100,8 +99,7 @@ public static class Program
                     return;
                 }
                 Input.heldKey = key;
-                for (int i = 0; i < Math.Max(1, Math.Round((numbers.Count > 0 ? numbers[0] : 0) / Engine.step)) && !Engine.quit; i++)
-                    Engine.Frame();
+                Wait(Math.Max(Engine.step, numbers.Count > 0 ? numbers[0] : 0));
                 Input.heldKey = KeyCode.None;
                 return;
             case "show":
@@ -113,6 +111,13 @@ public static class Program
                 return;
         }
         Engine.Frame();
+    }
+
+    // The frames of that many seconds, until the game quits.
+    private static void Wait(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds / Engine.step) && !Engine.quit; i++)
+            Engine.Frame();
     }
 
     // The object by name, which the pointer reaches only where it has a collider.
