@@ -8,8 +8,7 @@ public class ButtonRotation : MonoBehaviour {
 	void Start () {
 		// Starts at the mirror angle so the ping-pong swings evenly between -rotationValue and
 		// rotationValue.
-		float v = rotationValue * -1f;
-		gameObject.transform.Rotate (new Vector3 (0, 0, v));
+		gameObject.transform.Rotate (new Vector3 (0, 0, -rotationValue));
 		iTween.RotateTo(gameObject,iTween.Hash("z",rotationValue,"time",time,"looptype",iTween.LoopType.pingPong,"easetype",iTween.EaseType.linear));
 	
 	}
