@@ -11,7 +11,7 @@ public class ObjectCreateOnClick : MonoBehaviour
     public event System.Action ActionUpEvent;
 
     private Vector3 screenPoint;
-    private Vector3 offset;
+    private Vector3 tapPoint;
     public GameObject[] topping1;
 
     /// <summary>
@@ -20,12 +20,11 @@ public class ObjectCreateOnClick : MonoBehaviour
     void OnMouseDown()
     {
         // screenPoint is never assigned, so its z is always 0.
-        offset = Camera.main.ScreenToWorldPoint(new Vector3(Input.
+        tapPoint = Camera.main.ScreenToWorldPoint(new Vector3(Input.
             mousePosition.x, Input.mousePosition.y, screenPoint.z));
         // toppingSelect must be 1 or more and at most topping1.Length.
-        GameObject tempFruite = Instantiate(topping1[GameManager.Instance.toppingSelect - 1], new Vector3(offset.x, offset.y, 0), Quaternion.identity
-        ) as GameObject;
-        tempFruite.transform.parent = GameObject.Find("Collect").transform;
+        GameObject topping = Instantiate(topping1[GameManager.Instance.toppingSelect - 1], new Vector3(tapPoint.x, tapPoint.y, 0), Quaternion.identity);
+        topping.transform.parent = GameObject.Find("Collect").transform;
 
         if (ActionDownEvent != null)
         {
