@@ -45,7 +45,7 @@ public class ParticleColliding : MonoBehaviour
             {
                 GameObject.Find("FlavorParticle").GetComponent<ParticleSystem>().Stop();
                 // The bowl returns to oldPos over 0.2 s, but only if particles were still playing.
-                GameObject.Find("Bowl").transform.DOLocalMove(new Vector3(GameManager.Instance.oldPos.x, GameManager.Instance.oldPos.y, GameManager.Instance.oldPos.z), 0.2f);
+                GameObject.Find("Bowl").transform.DOLocalMove(GameManager.Instance.oldPos, 0.2f);
             }
 
             GameObject.Find("NextBtn").transform.DOLocalMoveX(4, 1);
