@@ -67,8 +67,7 @@ public class Scene2 : MonoBehaviour
                 }
                 else
                 {
-                    AdManager ad = new AdManager();
-                    ad.ShowAd("rewardedVideoZone");
+                    new AdManager().ShowAd("rewardedVideoZone");
                 }
                 break;
             case 7:
@@ -78,8 +77,7 @@ public class Scene2 : MonoBehaviour
                 }
                 else
                 {
-                    AdManager ad = new AdManager();
-                    ad.ShowAd("rewardedVideoZone");
+                    new AdManager().ShowAd("rewardedVideoZone");
                 }
                 break;
             case 8:
@@ -89,8 +87,7 @@ public class Scene2 : MonoBehaviour
                 }
                 else
                 {
-                    AdManager ad = new AdManager();
-                    ad.ShowAd("rewardedVideoZone");
+                    new AdManager().ShowAd("rewardedVideoZone");
                 }
                 break;
             case 9:
@@ -100,8 +97,7 @@ public class Scene2 : MonoBehaviour
                 }
                 else
                 {
-                    AdManager ad = new AdManager();
-                    ad.ShowAd("rewardedVideoZone");
+                    new AdManager().ShowAd("rewardedVideoZone");
                 }
                 break;
             case 10:
@@ -111,8 +107,7 @@ public class Scene2 : MonoBehaviour
                 }
                 else
                 {
-                    AdManager ad = new AdManager();
-                    ad.ShowAd("rewardedVideoZone");
+                    new AdManager().ShowAd("rewardedVideoZone");
                 }
                 break;
             case 11:
@@ -122,8 +117,7 @@ public class Scene2 : MonoBehaviour
                 }
                 else
                 {
-                    AdManager ad = new AdManager();
-                    ad.ShowAd("rewardedVideoZone");
+                    new AdManager().ShowAd("rewardedVideoZone");
                 }
                 break;
         }
