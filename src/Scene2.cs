@@ -492,13 +492,13 @@ public class Scene2 : MonoBehaviour
     /// </summary>
     IEnumerator MyColorShow()
     {
-        float i = 0;
-        while (i<1.01f)
+        float alpha = 0;
+        while (alpha<1.01f)
         {
-            GameObject.Find("ColorLayer").GetComponent<tk2dSprite>().color = new Color(1, 1, 1, i);
+            GameObject.Find("ColorLayer").GetComponent<tk2dSprite>().color = new Color(1, 1, 1, alpha);
 
             yield return new WaitForSeconds(0.04f);
-            i =i+0.01f;
+            alpha =alpha+0.01f;
 
         }
 

@@ -66,12 +66,12 @@ public class Scene3 : MonoBehaviour
         yield return new WaitForSeconds(2);
         for (int i = 1; i < 7; i++)
         {
-            float temp = 0;
-            while (temp < 1.01f)
+            float alpha = 0;
+            while (alpha < 1.01f)
             {
-                GameObject.Find("Bake" + i).GetComponent<tk2dSprite>().color = new Color(1, 1, 1, temp);
+                GameObject.Find("Bake" + i).GetComponent<tk2dSprite>().color = new Color(1, 1, 1, alpha);
                 yield return new WaitForSeconds(0.002f);
-                temp += 0.01f;
+                alpha += 0.01f;
 
             }
         }
